@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component used to recognise heads in collisions.
+/// </summary>
+public class Head : MonoBehaviour {
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class HighScoreString : MonoBehaviour {
+
+	private Text _text;
+
+	private void Awake(){
+		_text = GetComponent<Text> ();
+	}
+
+	private void Update () {
+		// Rebuilt every frame so the label follows GameController.highScore as it changes.
+		string temp = GameController.highScore.ToString ();
+		_text.text = "ハイスコア" + MyUtility.ConvertHalfWordNumberToHullWordNumber (temp);
+	}
+}

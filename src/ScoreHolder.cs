@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ScoreHolder : MonoBehaviour {
+	public int score=0;
+}
