@@ -15,14 +15,14 @@ public class IsiatamaBullet : MonoBehaviour
 	{
 		foreach (var group in groups)
 		{
-			if (group == DamageGroupIsichan2Omote.Body)
+			if (group == DamageGroupIsichan2Omote.Stone)
 			{
 				var score_holder = destroyed_go.GetComponent<ScoreHolder>();
 				if (score_holder)
 				{
 					GameController.AddScore(score_holder.score);
 				}
-				// Stops after the first Body group so one hit is scored once.
+				// Stops after the first Stone group so one hit is scored once.
 				break;
 			}
 		}

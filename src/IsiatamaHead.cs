@@ -33,7 +33,7 @@ public class IsiatamaHead : Head
 		foreach (var group in groups)
 		{
 			// Unlike IsiatamaBullet, scores only when the hit object was destroyed.
-			if (group == DamageGroupIsichan2Omote.Body && is_destroyed)
+			if (group == DamageGroupIsichan2Omote.Stone && is_destroyed)
 			{
 				var score_holder = destroyed_go.GetComponent<ScoreHolder>();
 				if (score_holder)
