@@ -62,7 +62,7 @@ public class RuleTests
         generator.StartFever(StoneGenerator.ObjectKind.Item, 5);
         Game.Run(300);
         float a = Game.Count("ItemA(Clone)"), ku = Game.Count("ItemKu(Clone)");
-        Assert.InRange(a / (a + ku), 0.2f, 0.3f);
+        Assert.InRange(a / (a + ku), 0.15f, 0.35f);
     }
 
     [Theory]

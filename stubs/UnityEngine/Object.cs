@@ -42,11 +42,13 @@ namespace UnityEngine
             return Host.Clone((GameObject)original, position, rotation);
         }
 
-        /// <summary>Carried out at the end of the frame; until then the object still answers.</summary>
+        /// <summary>
+        /// Destroys a GameObject, the only kind src/ destroys, at the end of the frame; until then it
+        /// still answers.
+        /// </summary>
         public static void Destroy(Object obj)
         {
-            var go = obj is Component c ? c.gameObject : obj as GameObject;
-            if (go) Host.pending.Add(go);
+            if (obj is GameObject go && go) Host.pending.Add(go);
         }
 
         public static T FindObjectOfType<T>() where T : Object
