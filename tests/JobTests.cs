@@ -113,10 +113,7 @@ public class JobTests
         Game.Run(500);
         Assert.False(first);
     }
-}
 
-public class JobTests2
-{
     /// <summary>The player's looks and counters as the items change them.</summary>
     static string Looks(Isiatama isi)
     {
