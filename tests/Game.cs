@@ -27,8 +27,8 @@ static class Game
     }
 
     /// <summary>
-    /// Leaves the scene before (its best is saved then), sets the prefs, loads the scene and runs
-    /// the frame in which its scripts start.
+    /// Leaves the scene before (its best is saved then), sets the prefs and loads the scene, whose
+    /// scripts start in that frame.
     /// </summary>
     public static void Load(string scene, params (string key, int value)[] prefs)
     {
@@ -39,7 +39,6 @@ static class Game
         SceneManager.LoadScene(scene);
         Host.Frame();
         Loaded.Clear();
-        Host.Frame();
     }
 
     public static void Run(int frames, params KeyCode[] keys)

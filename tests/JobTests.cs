@@ -361,7 +361,7 @@ public class JobTests
         Game.Run(15);
         Assert.Equal(90f, Game.Find("Shuchusen").transform.eulerAngles.z, 3);
         Game.Load("title");
-        Game.Run(14);
+        Game.Run(15);
         Assert.Equal(90f, Game.Find("Logo").transform.eulerAngles.x, 3);
     }
 }
