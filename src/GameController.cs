@@ -205,8 +205,11 @@ public class GameController : MonoBehaviour {
     /// </summary>
     void OnDestroy()
     {
-        _isGaming = false;
-        instance = null;
+        if (instance == this)
+        {
+            _isGaming = false;
+            instance = null;
+        }
         PlayerPrefs.SetInt(uraFlag?"low_score":"high_score", _highScore);
         PlayerPrefs.Save();
     }

@@ -25,7 +25,10 @@ public class GameOverPanel : MonoBehaviour {
 
 	private void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+		{
+			instance = null;
+		}
 	}
 
 	private void Start(){

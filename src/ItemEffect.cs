@@ -22,7 +22,9 @@ public class ItemEffect : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		instance = null;
+		if (instance == this) {
+			instance = null;
+		}
 	}
 
 	/// <summary>

@@ -15,7 +15,9 @@ public class SHuchusen : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		instance = null;
+		if (instance == this) {
+			instance = null;
+		}
 	}
 
 	// Use this for initialization

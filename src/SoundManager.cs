@@ -18,7 +18,9 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		instance = null;
+		if (instance == this) {
+			instance = null;
+		}
 	}
 
 	//音量、クリップの長さ、を返す。
