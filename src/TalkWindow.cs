@@ -131,11 +131,13 @@ public class TalkWindow : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Does not clear _text_string, so earlier lines can reappear on the next push.
+	/// Also clears _text_string and a pause, so a new talk starts on an empty window.
 	/// </summary>
 	public void ResetState(){
 		talkText.text = string.Empty;
+		_text_string.Clear ();
 		_current_index = 0;
+		_pausing = false;
 	}
 
 	public void SetText(string text){
@@ -169,7 +171,7 @@ public class TalkWindow : MonoBehaviour {
 			return false;
 		}
 		// float.Parse throws on text that is not a number.
-		float t = float.Parse (p [0]);
+		float t = float.Parse (p [0], System.Globalization.CultureInfo.InvariantCulture);
 		// Sets the read time into the future, which delays the next character by t seconds plus
 		// the normal interval.
 		tw._last_read_time = Time.time + t;
@@ -180,7 +182,7 @@ public class TalkWindow : MonoBehaviour {
 		if (p.Length < 1) {
 			return false;
 		}
-		float t = float.Parse (p [0]);
+		float t = float.Parse (p [0], System.Globalization.CultureInfo.InvariantCulture);
 		tw._talk_word_per_second = t;
 		return true;
 	}

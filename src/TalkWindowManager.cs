@@ -75,6 +75,7 @@ public class TalkWindowManager : MonoBehaviour {
 	/// </summary>
 	static TalkWindow CreateTalkWindow(){
 		if (_talk_window_instance != null) {
+			_talk_window_instance.SetActive (true);
 			return _talk_window_instance.GetComponent<TalkWindow> ();
 		}
 
