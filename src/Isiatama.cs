@@ -109,13 +109,13 @@ public class Isiatama : Player
         while (true){
             if (head != null)
             {
-                // Bit flags: 1 too wide, 2 too tall, 4 too thin, 8 too flat; only the combinations
-                // listed have a message.
+                // Bit flags: 1 too wide, 2 too tall, 4 too thin, 8 too flat; too tall and thin reads as
+                // too tall, too wide and flat as too flat.
                 int ds=0;
                 // 大きさの範囲を超えてたら殺せ
-                float w_max = Mathf.Abs(head.transform.localScale.x > body.transform.localScale.x ? head.transform.localScale.x : body.transform.localScale.x);
+                float w_max = Mathf.Max(Mathf.Abs(head.transform.localScale.x), Mathf.Abs(body.transform.localScale.x));
                 float h_max = Mathf.Abs(head.transform.localScale.y > body.transform.localScale.y ? head.transform.localScale.y : body.transform.localScale.y);
-                float w_min = Mathf.Abs(head.transform.localScale.x < body.transform.localScale.x ? head.transform.localScale.x : body.transform.localScale.x);
+                float w_min = Mathf.Min(Mathf.Abs(head.transform.localScale.x), Mathf.Abs(body.transform.localScale.x));
                 float h_min = Mathf.Abs(head.transform.localScale.y < body.transform.localScale.y ? head.transform.localScale.y : body.transform.localScale.y);
                 if (w_max > upperLimitWidth)
                 {
@@ -136,6 +136,7 @@ public class Isiatama : Player
                     GameController.GameOvered("太すぎて　なんか　死んだ");
                     break;
                 case 2:
+                case 6:
                     GameController.GameOvered("伸びすぎて　そーめんみたくなって　死んだ");
                     break;
                 case 3:
@@ -145,6 +146,7 @@ public class Isiatama : Player
                     GameController.GameOvered("細すぎて　折れてしまった");
                     break;
                 case 8:
+                case 9:
                     GameController.GameOvered("平べったすぎて　やっぱり　死んじゃった");
                     break;
                 case 12:
@@ -165,8 +167,8 @@ public class Isiatama : Player
             yield return new WaitForSeconds(0.05f);
 
             // Expects a SpringJoint2D on the main head; distance is the current neck length.
-            SpringJoint2D joint = head.GetComponent<SpringJoint2D>();
-            if (joint.distance > neckLengthLimit)
+            SpringJoint2D joint = head != null ? head.GetComponent<SpringJoint2D>() : null;
+            if (joint != null && joint.distance > neckLengthLimit)
             {
                 GameController.GameOvered("首が伸びすぎて　頭に　血が回らなくなった");
             }

@@ -13,8 +13,8 @@ public class Player : MonoBehaviour {
 		set{ 
 			_head = value;
 			if (_head == null) {
-				_head = new Head ();
-				_headAnim = new Animator ();
+				_head = new GameObject ("Head", typeof(Head), typeof(Animator)).GetComponent<Head> ();
+				_headAnim = _head.GetComponent<Animator> ();
 			}else{
 				_headAnim = value.gameObject.GetComponent <Animator>();
 			}				
