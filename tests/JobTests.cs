@@ -59,6 +59,10 @@ public class JobTests
         TalkWindowManager.StopTalk();
         Assert.False(TalkWindowManager.IsTalking());
         Assert.Null(Game.Find("TalkWindow(Clone)"));
+        Assert.True(TalkWindowManager.StartTalk("Tutorial2"));
+        Game.Run(31);
+        Assert.NotNull(Game.Find("TalkWindow(Clone)"));
+        Assert.Contains("いしあ", text.text);
     }
 
     [Fact]
@@ -240,6 +244,8 @@ public class JobTests
     public void GameOverShowsTheCauseStopsTheRunSavesTheBestAndSpaceGoesBackToTitle()
     {
         Game.Load("main", ("high_score", 0), ("ura_released", 1));
+        new GameObject("Second", typeof(GameController), typeof(SoundManager));
+        Game.Run(1);
         GameController.AddScore(120);
         Game.Run(60);
         GameController.GameOvered("おわり");

@@ -72,7 +72,8 @@ public class RuleTests
     [InlineData("thin", "細すぎて　折れてしまった")]
     [InlineData("flat", "平べったすぎて　やっぱり　死んじゃった")]
     [InlineData("thin flat", "ちちゃすぎて　見えなくなってしまった")]
-    [InlineData("wide flat", "")]
+    [InlineData("wide flat", "平べったすぎて　やっぱり　死んじゃった")]
+    [InlineData("wide flipped", "太すぎて　なんか　死んだ")]
     [InlineData("heads", "頭が増えすぎて　アイデンティティが　崩壊した")]
     [InlineData("neck", "首が伸びすぎて　頭に　血が回らなくなった")]
     [InlineData("nuge hage afro shoot", "服が脱げすぎて　恥ずかしさのあまり　死んだ")]
@@ -94,6 +95,7 @@ public class RuleTests
                 case "tall": head.localScale = new Vector3(s.x, 500, 1); break;
                 case "thin": head.localScale = new Vector3(0.05f, s.y, 1); break;
                 case "flat": head.localScale = new Vector3(s.x, 0.05f, 1); break;
+                case "flipped": head.localScale = new Vector3(-s.x, s.y, 1); isi.body.transform.localScale = new Vector3(-1, 1, 1); break;
                 case "heads": isi.headCountLimit = 1; isi.DuplicateHead(); break;
                 case "neck": head.GetComponent<SpringJoint2D>().distance = 71; break;
                 case "nuge": isi.nugeLimit = 0; isi.Nugeru(); break;
