@@ -50,7 +50,7 @@ public class BGMManager : MonoBehaviour {
         {
             Destroy(_currentBGM.gameObject);
         }
-        GameObject new_bgm_go=(GameObject)Instantiate(bgmObjects[idx].gameObject);
+        GameObject new_bgm_go=Instantiate(bgmObjects[idx].gameObject);
         new_bgm_go.transform.parent = transform;
         _currentBGM=new_bgm_go.GetComponent<AudioSource>();
         _fade_ratio = 0;

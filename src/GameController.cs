@@ -73,16 +73,16 @@ public class GameController : MonoBehaviour {
         stoneGenerator.StopAllGeneration();
         stoneGenerator.enabled = false;
 
-        GameOverPanel gameOverPanel=GameOverPanel.instance as GameOverPanel;
+        GameOverPanel gameOverPanel=GameOverPanel.instance;
 
-        Isiatama isichan=FindObjectOfType<Isiatama>() as Isiatama;
+        Isiatama isichan=FindObjectOfType<Isiatama>();
         if (isichan != null)
         {
             isichan.StopAllCoroutines();
             isichan.enabled = false;
         }
 
-        Tohuatama tohuatama = FindObjectOfType<Tohuatama>() as Tohuatama;
+        Tohuatama tohuatama = FindObjectOfType<Tohuatama>();
         if (tohuatama != null)
         {
             tohuatama.StopAllCoroutines();
@@ -91,7 +91,7 @@ public class GameController : MonoBehaviour {
 
         gameOverPanel.Show(siin, _score,isHighScore);
 
-        BGMManager bgmManager = FindObjectOfType<BGMManager>() as BGMManager;
+        BGMManager bgmManager = FindObjectOfType<BGMManager>();
         bgmManager.StopBGM();
 
         if (instance != null)
