@@ -275,9 +275,9 @@ public class Isiatama : Player
     public void DuplicateHead()
     {
         // Copies the current main head and neck, including their state at that moment.
-        Head _head = (Instantiate(head.gameObject, head.transform.position,head.transform.rotation) as GameObject).GetComponent<Head>();
-        Neck _neck = (Instantiate(this._neck.gameObject, this._neck.transform.position, this._neck.transform.rotation) as GameObject).GetComponent<Neck>();
-        AddHead(_head, _neck);
+        Head new_head = (Instantiate(head.gameObject, head.transform.position,head.transform.rotation) as GameObject).GetComponent<Head>();
+        Neck new_neck = (Instantiate(_neck.gameObject, _neck.transform.position, _neck.transform.rotation) as GameObject).GetComponent<Neck>();
+        AddHead(new_head, new_neck);
 
     }
 
