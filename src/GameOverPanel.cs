@@ -40,9 +40,8 @@ public class GameOverPanel : MonoBehaviour {
 	public void Show(string siin, int score, bool is_high_score){
 		gameObject.SetActive (true);
 		siinString.text = siin;
-		string temp = score.ToString ();
 		// The score is shown in full-width digits.
-		scoreString.text = MyUtility.ConvertHalfWordNumberToHullWordNumber(temp);
+		scoreString.text = MyUtility.ConvertHalfWordNumberToHullWordNumber(score.ToString ());
 		shuchusen.gameObject.SetActive(true);
 	}
 

@@ -12,7 +12,6 @@ public class HighScoreString : MonoBehaviour {
 
 	private void Update () {
 		// Rebuilt every frame so the label follows GameController.highScore as it changes.
-		string temp = GameController.highScore.ToString ();
-		_text.text = "ハイスコア" + MyUtility.ConvertHalfWordNumberToHullWordNumber (temp);
+		_text.text = "ハイスコア" + MyUtility.ConvertHalfWordNumberToHullWordNumber (GameController.highScore.ToString ());
 	}
 }
