@@ -95,8 +95,6 @@ namespace UnityEngine
             _startTime = Time.time;
         }
 
-        public void Stop() { _playing = false; }
-
         public bool isPlaying { get { return _playing && Time.time - _startTime < duration; } }
     }
 

@@ -32,11 +32,6 @@ namespace UnityEngine
             return (T)(Object)Host.Clone((GameObject)(Object)original, null, null);
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Host.Clone((GameObject)original, null, null);
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return Host.Clone((GameObject)original, position, rotation);
